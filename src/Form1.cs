@@ -265,8 +265,9 @@ namespace QuickPokerAPIDemo
         }
 
         /// <summary>
-        /// Runs entirely on the UI thread. The loop ends only when a Result is not SUCCESS or when
-        /// the state returned after our own move is not RUNNING.
+        /// Runs entirely on the UI thread. The loop ends when a Result is not SUCCESS, or when the
+        /// game is over: the state after our own move is not RUNNING, or a poll shows it neither
+        /// RUNNING nor WAITING.
         /// </summary>
         private void btnAutoPlayGame_Click(object sender, EventArgs e)
         {
@@ -310,6 +311,8 @@ namespace QuickPokerAPIDemo
                         break;
 
                     gs = pollret.GameState;
+                    if (gs.GameStatus != "RUNNING" && gs.GameStatus != "WAITING")
+                        break;       //GAME OVER
 
                 }
 
