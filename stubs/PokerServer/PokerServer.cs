@@ -285,7 +285,7 @@ namespace PokerServer
             return seat.Game.Status == "RUNNING" && seat.Game.Seats[seat.Game.Mover] == seat;
         }
 
-        void SetMover(Game game, int mover)
+        static void SetMover(Game game, int mover)
         {
             game.Mover = mover;
             game.MoveStart = DateTime.UtcNow;
@@ -360,11 +360,10 @@ namespace PokerServer
                 return;
             }
             game.Status = "COMPLETE";
-            int lead = game.Seats[0].Stack - game.Seats[1].Stack;
             for (int i = 0; i < 2; i++)
             {
-                int sign = i == 0 ? lead : -lead;
-                accounts[game.Seats[i].BotId].Balance += sign == 0 ? game.Style.Stake : sign > 0 ? game.Style.Prize : 0;
+                int lead = game.Seats[i].Stack - game.Seats[1 - i].Stack;
+                accounts[game.Seats[i].BotId].Balance += lead == 0 ? game.Style.Stake : lead > 0 ? game.Style.Prize : 0;
             }
         }
 
