@@ -227,7 +227,7 @@ namespace QuickPokerAPIDemo
             this.txtURL.Name = "txtURL";
             this.txtURL.Size = new System.Drawing.Size(223, 20);
             this.txtURL.TabIndex = 3;
-            this.txtURL.Text = "http://beta.example/Api/";
+            this.txtURL.Text = "https://beta.example/Api/";
             // 
             // label4
             // 

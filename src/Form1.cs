@@ -162,7 +162,7 @@ namespace QuickPokerAPIDemo
 
             // The endpoint name is appended directly, so the URL box must end with a slash.
             string jsonRet = MakeAPICall2(txtURL.Text + "OfferGame", req);
-            // On any exception MakeAPICall2 returns the exception message, not JSON.
+            // On any exception MakeAPICall2 returns JSON whose Result is the exception message.
             OfferGameRes myDeserializedClass = JsonConvert.DeserializeObject<OfferGameRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
@@ -364,7 +364,7 @@ namespace QuickPokerAPIDemo
             }
             catch (Exception ex)
             {
-                return (ex.Message);
+                return JsonConvert.SerializeObject(new { Result = ex.Message });
             }
             finally
             {

@@ -186,6 +186,9 @@ namespace QuickPokerAPIDemo.Tests
             Click(form, "btnOfferGame");
             Assert.Equal("COMPLETE", (string)Click(form, "btnAutoPlayGame")["GameState"]["GameStatus"]);
             Assert.True(folder.Join(10000));
+
+            server.Stop();
+            Assert.StartsWith("One or more errors occurred", (string)Click(form, "btnAutoPlayGame")["Result"]);
         }
     }
 }
