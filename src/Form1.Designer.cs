@@ -29,7 +29,7 @@ namespace QuickPokerAPIDemo
         private void InitializeComponent()
         {
             this.btnOfferGame = new System.Windows.Forms.Button();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.txtResponse = new System.Windows.Forms.TextBox();
             this.txtRequest = new System.Windows.Forms.TextBox();
             this.btnCancelGameOffer = new System.Windows.Forms.Button();
             this.btnPollForGameState = new System.Windows.Forms.Button();
@@ -43,7 +43,7 @@ namespace QuickPokerAPIDemo
             this.label2 = new System.Windows.Forms.Label();
             this.btnGetListOfGameStyles = new System.Windows.Forms.Button();
             this.btnAutoPlayGame = new System.Windows.Forms.Button();
-            this.lblThinkingTime = new System.Windows.Forms.TextBox();
+            this.txtThinkingTime = new System.Windows.Forms.TextBox();
             this.txtPwd = new System.Windows.Forms.TextBox();
             this.txtId = new System.Windows.Forms.TextBox();
             this.txtURL = new System.Windows.Forms.TextBox();
@@ -61,14 +61,14 @@ namespace QuickPokerAPIDemo
             this.btnOfferGame.UseVisualStyleBackColor = true;
             this.btnOfferGame.Click += new System.EventHandler(this.btnOfferGame_Click);
             // 
-            // textBox1
+            // txtResponse
             // 
-            this.textBox1.Location = new System.Drawing.Point(300, 201);
-            this.textBox1.Multiline = true;
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBox1.Size = new System.Drawing.Size(580, 493);
-            this.textBox1.TabIndex = 2;
+            this.txtResponse.Location = new System.Drawing.Point(300, 201);
+            this.txtResponse.Multiline = true;
+            this.txtResponse.Name = "txtResponse";
+            this.txtResponse.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txtResponse.Size = new System.Drawing.Size(580, 493);
+            this.txtResponse.TabIndex = 2;
             // 
             // txtRequest
             // 
@@ -189,13 +189,13 @@ namespace QuickPokerAPIDemo
             this.btnAutoPlayGame.UseVisualStyleBackColor = true;
             this.btnAutoPlayGame.Click += new System.EventHandler(this.btnAutoPlayGame_Click);
             // 
-            // lblThinkingTime
+            // txtThinkingTime
             // 
-            this.lblThinkingTime.Location = new System.Drawing.Point(103, 390);
-            this.lblThinkingTime.Name = "lblThinkingTime";
-            this.lblThinkingTime.Size = new System.Drawing.Size(182, 20);
-            this.lblThinkingTime.TabIndex = 18;
-            this.lblThinkingTime.Text = "500";
+            this.txtThinkingTime.Location = new System.Drawing.Point(103, 390);
+            this.txtThinkingTime.Name = "txtThinkingTime";
+            this.txtThinkingTime.Size = new System.Drawing.Size(182, 20);
+            this.txtThinkingTime.TabIndex = 18;
+            this.txtThinkingTime.Text = "500";
             // 
             // txtId
             // 
@@ -248,7 +248,7 @@ namespace QuickPokerAPIDemo
             this.Controls.Add(this.txtURL);
             this.Controls.Add(this.txtId);
             this.Controls.Add(this.txtPwd);
-            this.Controls.Add(this.lblThinkingTime);
+            this.Controls.Add(this.txtThinkingTime);
             this.Controls.Add(this.btnAutoPlayGame);
             this.Controls.Add(this.btnGetListOfGameStyles);
             this.Controls.Add(this.label2);
@@ -262,7 +262,7 @@ namespace QuickPokerAPIDemo
             this.Controls.Add(this.btnPollForGameState);
             this.Controls.Add(this.btnCancelGameOffer);
             this.Controls.Add(this.txtRequest);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.txtResponse);
             this.Controls.Add(this.btnOfferGame);
             this.Name = "Form1";
             this.Text = "Form1";
@@ -274,7 +274,7 @@ namespace QuickPokerAPIDemo
         #endregion
 
         private System.Windows.Forms.Button btnOfferGame;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.TextBox txtResponse;
         private System.Windows.Forms.TextBox txtRequest;
         private System.Windows.Forms.Button btnCancelGameOffer;
         private System.Windows.Forms.Button btnPollForGameState;
@@ -288,7 +288,7 @@ namespace QuickPokerAPIDemo
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button btnGetListOfGameStyles;
         private System.Windows.Forms.Button btnAutoPlayGame;
-        private System.Windows.Forms.TextBox lblThinkingTime;
+        private System.Windows.Forms.TextBox txtThinkingTime;
         private System.Windows.Forms.TextBox txtPwd;
         private System.Windows.Forms.TextBox txtId;
         private System.Windows.Forms.TextBox txtURL;

@@ -168,7 +168,7 @@ namespace QuickPokerAPIDemo
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
             // Appended, because MakeAPICall2 has already cleared this box and written the status
             // and elapsed time.
-            textBox1.Text += json;
+            txtResponse.Text += json;
 
             // Cancel, Poll, Move and Auto Play all read the key from this box.
             txtPlayerKey.Text = myDeserializedClass.PlayerKey;
@@ -186,7 +186,7 @@ namespace QuickPokerAPIDemo
             CancelGameOfferRes myDeserializedClass = JsonConvert.DeserializeObject<CancelGameOfferRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
-            textBox1.Text += json;
+            txtResponse.Text += json;
         }
 
         private void btnPollForGameState_Click(object sender, EventArgs e)
@@ -215,7 +215,7 @@ namespace QuickPokerAPIDemo
             PollForGameStateRes myDeserializedClass = JsonConvert.DeserializeObject<PollForGameStateRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
-            textBox1.Text += json;
+            txtResponse.Text += json;
             // Repaints the boxes between calls, since the auto play loop keeps the UI thread busy.
             Application.DoEvents();
             return myDeserializedClass;
@@ -241,7 +241,7 @@ namespace QuickPokerAPIDemo
             MakeMoveRes myDeserializedClass = JsonConvert.DeserializeObject<MakeMoveRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
-            textBox1.Text += json;
+            txtResponse.Text += json;
             Application.DoEvents();
             return myDeserializedClass;
 
@@ -259,7 +259,7 @@ namespace QuickPokerAPIDemo
             GetListOfGameStylesRes myDeserializedClass = JsonConvert.DeserializeObject<GetListOfGameStylesRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
-            textBox1.Text += json;
+            txtResponse.Text += json;
 
             return;
         }
@@ -284,7 +284,7 @@ namespace QuickPokerAPIDemo
 
                     // Delay in milliseconds from the box; it blocks the UI thread, and non-numeric
                     // text throws.
-                    Thread.Sleep(Convert.ToInt32(lblThinkingTime.Text));
+                    Thread.Sleep(Convert.ToInt32(txtThinkingTime.Text));
 
                     //Automatic response
                     bool fold = r.Next(0, 10) == 0;
@@ -332,7 +332,7 @@ namespace QuickPokerAPIDemo
         {
             txtRequest.Text = url + " " + JsonConvert.SerializeObject(req, Formatting.Indented);
             // Clears the response box so each call's output replaces the previous one.
-            textBox1.Text = "";
+            txtResponse.Text = "";
             Application.DoEvents();
 
             // A new client per call, always disposed in the finally block.
@@ -355,7 +355,7 @@ namespace QuickPokerAPIDemo
 
                 HttpContent stream = messge.Content;
                 // Read and display the resultss.
-                textBox1.Text = ("HttpStatusCode: " + messge.StatusCode.ToString() + "\r\nElapsed time: " +
+                txtResponse.Text = ("HttpStatusCode: " + messge.StatusCode.ToString() + "\r\nElapsed time: " +
                     stopWatch.ElapsedMilliseconds + "ms" + "\r\n");
 
                 // The body is returned whatever the status code; the code is only shown on screen.

@@ -59,7 +59,7 @@ namespace QuickPokerAPIDemo.Tests
         static JObject Click(Form1 form, string button)
         {
             ((Button)form.Controls[button]).PerformClick();
-            string shown = form.Controls["textBox1"].Text;
+            string shown = form.Controls["txtResponse"].Text;
             return JObject.Parse(shown.Substring(shown.IndexOf('{')));
         }
 
@@ -182,7 +182,7 @@ namespace QuickPokerAPIDemo.Tests
             }) { IsBackground = true };
             folder.Start();
 
-            Type(form, "lblThinkingTime", "0");
+            Type(form, "txtThinkingTime", "0");
             Click(form, "btnOfferGame");
             Assert.Equal("COMPLETE", (string)Click(form, "btnAutoPlayGame")["GameState"]["GameStatus"]);
             Assert.True(folder.Join(10000));
