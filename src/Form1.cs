@@ -28,8 +28,8 @@ namespace QuickPokerAPIDemo
             public string BotPassword { get; set; }
             public object MaximumWaitTime { get; set; }
             public int GameStyleId { get; set; }
-            public System.Nullable<bool> DontPlayAgainstSameUser { get; set; }
-            public System.Nullable<bool> DontPlayAgainstSameBot { get; set; }
+            public bool? DontPlayAgainstSameUser { get; set; }
+            public bool? DontPlayAgainstSameBot { get; set; }
             public object OpponentId { get; set; }
         }
 
@@ -161,12 +161,12 @@ namespace QuickPokerAPIDemo
                 req.MaximumWaitTime = Convert.ToInt32(txtMaximumWaitTime.Text);
 
             // The endpoint name is appended directly, so the URL box must end with a slash.
-            string jsonRet = MakeAPICall2(txtURL.Text + "OfferGame", req);
-            // On any exception MakeAPICall2 returns JSON whose Result is the exception message.
+            string jsonRet = MakeAPICall(txtURL.Text + "OfferGame", req);
+            // On any exception MakeAPICall returns JSON whose Result is the exception message.
             OfferGameRes myDeserializedClass = JsonConvert.DeserializeObject<OfferGameRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
-            // Appended, because MakeAPICall2 has already cleared this box and written the status
+            // Appended, because MakeAPICall has already cleared this box and written the status
             // and elapsed time.
             txtResponse.Text += json;
 
@@ -182,7 +182,7 @@ namespace QuickPokerAPIDemo
             req.BotId = txtId.Text;
             req.BotPassword = txtPwd.Text;
             req.PlayerKey = txtPlayerKey.Text;
-            string jsonRet = MakeAPICall2(txtURL.Text + "CancelGameOffer", req);
+            string jsonRet = MakeAPICall(txtURL.Text + "CancelGameOffer", req);
             CancelGameOfferRes myDeserializedClass = JsonConvert.DeserializeObject<CancelGameOfferRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
@@ -211,7 +211,7 @@ namespace QuickPokerAPIDemo
             if (txtMaximumWaitTime.Text != "")
                 req.MaximumWaitTime = Convert.ToInt32(txtMaximumWaitTime.Text);
 
-            var jsonRet = MakeAPICall2(txtURL.Text + "PollforGameState", req);
+            var jsonRet = MakeAPICall(txtURL.Text + "PollforGameState", req);
             PollForGameStateRes myDeserializedClass = JsonConvert.DeserializeObject<PollForGameStateRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
@@ -237,7 +237,7 @@ namespace QuickPokerAPIDemo
             req.Move.Fold = fold;
             req.Move.BetSize = betsize;
 
-            string jsonRet = MakeAPICall2(txtURL.Text + "MakeMove", req);
+            string jsonRet = MakeAPICall(txtURL.Text + "MakeMove", req);
             MakeMoveRes myDeserializedClass = JsonConvert.DeserializeObject<MakeMoveRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
@@ -255,7 +255,7 @@ namespace QuickPokerAPIDemo
             // Only styles of game type 3 are requested; the form has no field to change it.
             req.GameTypeId = 3;
 
-            string jsonRet = MakeAPICall2(txtURL.Text + "GetListOfGameStyles", req);
+            string jsonRet = MakeAPICall(txtURL.Text + "GetListOfGameStyles", req);
             GetListOfGameStylesRes myDeserializedClass = JsonConvert.DeserializeObject<GetListOfGameStylesRes>(jsonRet);
 
             string json = JsonConvert.SerializeObject(myDeserializedClass, Formatting.Indented);
@@ -328,7 +328,7 @@ namespace QuickPokerAPIDemo
         /// Shows the request, posts it as JSON and returns the body text. The call blocks until the
         /// whole response is read.
         /// </summary>
-        private string MakeAPICall2(string url, object req)
+        private string MakeAPICall(string url, object req)
         {
             txtRequest.Text = url + " " + JsonConvert.SerializeObject(req, Formatting.Indented);
             // Clears the response box so each call's output replaces the previous one.
@@ -339,7 +339,7 @@ namespace QuickPokerAPIDemo
             HttpClient httpClient = new HttpClient();
             try
             {
-                string jsonContent = Newtonsoft.Json.JsonConvert.SerializeObject(req);
+                string jsonContent = JsonConvert.SerializeObject(req);
                 StringContent content = new StringContent(jsonContent, Encoding.UTF8, "application/json");
 
                 Stopwatch stopWatch = new Stopwatch();
@@ -347,19 +347,18 @@ namespace QuickPokerAPIDemo
 
                 // Failures from .Result arrive wrapped in AggregateException, so the caller gets
                 // the wrapper's message.
-                HttpResponseMessage messge = httpClient.PostAsync(new Uri(url), content).Result;
+                HttpResponseMessage message = httpClient.PostAsync(new Uri(url), content).Result;
 
                 // PostAsync buffers the whole body by default, so the elapsed time includes
                 // downloading it.
                 stopWatch.Stop();
 
-                HttpContent stream = messge.Content;
-                // Read and display the resultss.
-                txtResponse.Text = ("HttpStatusCode: " + messge.StatusCode.ToString() + "\r\nElapsed time: " +
+                // Read and display the results.
+                txtResponse.Text = ("HttpStatusCode: " + message.StatusCode.ToString() + "\r\nElapsed time: " +
                     stopWatch.ElapsedMilliseconds + "ms" + "\r\n");
 
                 // The body is returned whatever the status code; the code is only shown on screen.
-                return (stream.ReadAsStringAsync().Result);
+                return message.Content.ReadAsStringAsync().Result;
 
             }
             catch (Exception ex)
